@@ -448,6 +448,7 @@ namespace BodyFatCalculator
                 new XElement("bottomSite7", Settings.bottomSite7),
                 new XElement("emailPrivacy", Settings.emailPrivacy),
                 new XElement("meta_web_form_id", Settings.meta_web_form_id),
+                new XElement("listname", Settings.listname),
                 new XElement("formName", Settings.formName),
                 new XElement("adTabName", Settings.adTabName),
                 new XElement("adURL", Settings.adURL),
@@ -475,6 +476,10 @@ namespace BodyFatCalculator
         {
             MessageBox.Show("Click Event");
         }
+
+        private bool webBrowser1Sent;
+        private bool webBrowserRegisterSent;
+        private bool webBrowserRegister2Sent;
 
         private void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
