@@ -28,9 +28,7 @@ namespace BodyFatCalculator.Tests
         public FormTests()
         {
             Directory.CreateDirectory(dir);
-            // Each test starts as a new process would: Settings back to its defaults.
-            typeof(Settings).TypeInitializer.Invoke(null, null);
-            Settings.filePath = Path.Combine(dir, "Settings.config");
+            ResetSettings();
             // A message box is modal: read its text and close it.
             closer.Tick += (s, e) =>
             {
@@ -50,6 +48,13 @@ namespace BodyFatCalculator.Tests
             Directory.Delete(dir, true);
         }
 
+        // Settings back to its defaults, as in a new process, with its file in this test's folder.
+        void ResetSettings()
+        {
+            typeof(Settings).TypeInitializer.Invoke(null, null);
+            Settings.filePath = Path.Combine(dir, "Settings.config");
+        }
+
         void WriteSettings(params object[] elements)
         {
             var doc = new XElement("configuration", new XElement("applicationID", "BodyFatCalculator"), elements);
@@ -60,9 +65,7 @@ namespace BodyFatCalculator.Tests
         void Start()
         {
             form?.Dispose();
-            string path = Settings.filePath;
-            typeof(Settings).TypeInitializer.Invoke(null, null);
-            Settings.filePath = path;
+            ResetSettings();
             form = new Form1();
             form.Show();
         }
