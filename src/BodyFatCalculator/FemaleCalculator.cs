@@ -32,7 +32,7 @@ namespace BodyFatCalculator
         {
             // The sum of the three sites enters both linearly and squared, so the density falls as
             // the sum grows. A larger age also lowers the density and raises the percentage.
-            return 495 / (1.089733 - .0009245 * (tricep + thigh + suprailiac) + .0000056 * ((tricep + thigh + suprailiac) * (tricep + thigh + suprailiac)) - .00012828 * age) - 450;
+            return 495 / (1.089733 - .0009245 * (tricep + thigh + suprailiac) + .0000025 * ((tricep + thigh + suprailiac) * (tricep + thigh + suprailiac)) - .0000979 * age) - 450;
         }
 
         public static double ThreeFoldPoundsOfBf(double age, double weight, double chest, double thigh, double abdominal)

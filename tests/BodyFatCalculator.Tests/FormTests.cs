@@ -168,7 +168,7 @@ namespace BodyFatCalculator.Tests
         [InlineData("FemaleTape", "Age=28 Weight=60 Height=165 Neck=32 Abdomen=75 Hip=95", "Kilograms Centimeters", "27.43 16.46 43.54")]
         [InlineData("MaleThree", "Age=35 Weight=80 Chest=12 Thigh=15 Abdominal=20", "Kilograms", "14.77 11.81 68.19")]
         [InlineData("MaleSeven", "Age=40 Weight=200 Chest=15 Abdominal=25 Thigh=20 Tricep=12 Subscapular=18 Suprailiac=16 Midaxillary=14", "Pounds", "18.67 37.33 162.67")]
-        [InlineData("FemaleThree", "Age=25 Weight=140 Tricep=18 Thigh=25 Suprailiac=14", "Pounds", "20.52 28.73 111.27")]
+        [InlineData("FemaleThree", "Age=25 Weight=140 Tricep=18 Thigh=25 Suprailiac=14", "Pounds", "24.72 34.61 105.39")]
         [InlineData("FemaleSeven", "Age=32 Weight=65 Chest=10 Abdominal=22 Thigh=24 Tricep=17 Subscapular=14 Suprailiac=15 Midaxillary=11", "Kilograms", "22.79 14.82 50.18")]
         public void CalculatorShowsBodyFatFatWeightAndLeanWeight(string calculator, string inputs, string units, string expected)
         {
