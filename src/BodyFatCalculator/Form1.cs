@@ -126,18 +126,18 @@ namespace BodyFatCalculator
         }//KeyPress2
 
         /// <summary>
-        /// Male tape method. Every empty field is marked yellow before the single message box
-        /// appears, so the user sees all the gaps at once rather than one per click. The unit
-        /// checks run only after all fields are filled.
+        /// Male tape method. Every empty or non-numeric field is marked yellow before the single
+        /// message box appears, so the user sees all the gaps at once rather than one per click. The unit
+        /// checks run only after all fields hold numbers.
         /// </summary>
         private void buttonMaleTapeCalculate_Click(object sender, EventArgs e)
         {
             bool error = false;
-            if (textBoxMaleTapeAge.Text == "") { textBoxMaleTapeAge.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleTapeWeight.Text == "") { textBoxMaleTapeWeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleTapeHeight.Text == "") { textBoxMaleTapeHeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleTapeNeck.Text == "") { textBoxMaleTapeNeck.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleTapeAbdomen.Text == "") { textBoxMaleTapeAbdomen.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleTapeAge.Text, out _)) { textBoxMaleTapeAge.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleTapeWeight.Text, out _)) { textBoxMaleTapeWeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleTapeHeight.Text, out _)) { textBoxMaleTapeHeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleTapeNeck.Text, out _)) { textBoxMaleTapeNeck.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleTapeAbdomen.Text, out _)) { textBoxMaleTapeAbdomen.BackColor = Color.Yellow; error = true; }
             if (error)
             {
                 MessageBox.Show(messageBoxMessage);
@@ -230,11 +230,11 @@ namespace BodyFatCalculator
         private void buttonMaleThreeCalculate_Click(object sender, EventArgs e)
         {
             bool error = false;
-            if (textBoxMaleThreeAge.Text == "") { textBoxMaleThreeAge.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleThreeWeight.Text == "") { textBoxMaleThreeWeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleThreeChest.Text == "") { textBoxMaleThreeChest.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleThreeThigh.Text == "") { textBoxMaleThreeThigh.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleThreeAbdominal.Text == "") { textBoxMaleThreeAbdominal.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleThreeAge.Text, out _)) { textBoxMaleThreeAge.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleThreeWeight.Text, out _)) { textBoxMaleThreeWeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleThreeChest.Text, out _)) { textBoxMaleThreeChest.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleThreeThigh.Text, out _)) { textBoxMaleThreeThigh.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleThreeAbdominal.Text, out _)) { textBoxMaleThreeAbdominal.BackColor = Color.Yellow; error = true; }
             if (error)
             {
                 MessageBox.Show(messageBoxMessage);
@@ -290,21 +290,21 @@ namespace BodyFatCalculator
         }//Male Three Calculate
 
         /// <summary>
-        /// Male seven-site skinfold. All nine fields must be non-empty before unit selection is
+        /// Male seven-site skinfold. All nine fields must hold numbers before unit selection is
         /// checked, and the skinfold readings are passed without unit conversion.
         /// </summary>
         private void buttonMaleSevenCalculate_Click(object sender, EventArgs e)
         {
             bool error = false;
-            if (textBoxMaleSevenAge.Text == "") { textBoxMaleSevenAge.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenWeight.Text == "") { textBoxMaleSevenWeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenChest.Text == "") { textBoxMaleSevenChest.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenThigh.Text == "") { textBoxMaleSevenThigh.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenAbdominal.Text == "") { textBoxMaleSevenAbdominal.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenTricep.Text == "") { textBoxMaleSevenTricep.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenSubscapular.Text == "") { textBoxMaleSevenSubscapular.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenSuprailiac.Text == "") { textBoxMaleSevenSuprailiac.BackColor = Color.Yellow; error = true; }
-            if (textBoxMaleSevenMidaxillary.Text == "") { textBoxMaleSevenMidaxillary.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenAge.Text, out _)) { textBoxMaleSevenAge.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenWeight.Text, out _)) { textBoxMaleSevenWeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenChest.Text, out _)) { textBoxMaleSevenChest.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenThigh.Text, out _)) { textBoxMaleSevenThigh.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenAbdominal.Text, out _)) { textBoxMaleSevenAbdominal.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenTricep.Text, out _)) { textBoxMaleSevenTricep.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenSubscapular.Text, out _)) { textBoxMaleSevenSubscapular.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenSuprailiac.Text, out _)) { textBoxMaleSevenSuprailiac.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxMaleSevenMidaxillary.Text, out _)) { textBoxMaleSevenMidaxillary.BackColor = Color.Yellow; error = true; }
 
             if (error)
             {
@@ -368,12 +368,12 @@ namespace BodyFatCalculator
         private void buttonFemaleTapeCalculate_Click(object sender, EventArgs e)
         {
             bool error = false;
-            if (textBoxFemaleTapeAge.Text == "") { textBoxFemaleTapeAge.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleTapeWeight.Text == "") { textBoxFemaleTapeWeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleTapeHeight.Text == "") { textBoxFemaleTapeHeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleTapeNeck.Text == "") { textBoxFemaleTapeNeck.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleTapeAbdomen.Text == "") { textBoxFemaleTapeAbdomen.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleTapeHip.Text == "") { textBoxFemaleTapeHip.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleTapeAge.Text, out _)) { textBoxFemaleTapeAge.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleTapeWeight.Text, out _)) { textBoxFemaleTapeWeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleTapeHeight.Text, out _)) { textBoxFemaleTapeHeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleTapeNeck.Text, out _)) { textBoxFemaleTapeNeck.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleTapeAbdomen.Text, out _)) { textBoxFemaleTapeAbdomen.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleTapeHip.Text, out _)) { textBoxFemaleTapeHip.BackColor = Color.Yellow; error = true; }
             if (error)
             {
                 MessageBox.Show(messageBoxMessage);
@@ -454,11 +454,11 @@ namespace BodyFatCalculator
         private void buttonFemaleThreeCalculate_Click(object sender, EventArgs e)
         {
             bool error = false;
-            if (textBoxFemaleThreeAge.Text == "") { textBoxFemaleThreeAge.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleThreeWeight.Text == "") { textBoxFemaleThreeWeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleThreeTricep.Text == "") { textBoxFemaleThreeTricep.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleThreeThigh.Text == "") { textBoxFemaleThreeThigh.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleThreeSuprailiac.Text == "") { textBoxFemaleThreeSuprailiac.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleThreeAge.Text, out _)) { textBoxFemaleThreeAge.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleThreeWeight.Text, out _)) { textBoxFemaleThreeWeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleThreeTricep.Text, out _)) { textBoxFemaleThreeTricep.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleThreeThigh.Text, out _)) { textBoxFemaleThreeThigh.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleThreeSuprailiac.Text, out _)) { textBoxFemaleThreeSuprailiac.BackColor = Color.Yellow; error = true; }
 
             if (error)
             {
@@ -516,15 +516,15 @@ namespace BodyFatCalculator
         private void buttonFemaleSevenCalculate_Click(object sender, EventArgs e)
         {
             bool error = false;
-            if (textBoxFemaleSevenAge.Text == "") { textBoxFemaleSevenAge.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenWeight.Text == "") { textBoxFemaleSevenWeight.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenChest.Text == "") { textBoxFemaleSevenChest.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenThigh.Text == "") { textBoxFemaleSevenThigh.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenAbdominal.Text == "") { textBoxFemaleSevenAbdominal.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenTricep.Text == "") { textBoxFemaleSevenTricep.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenSubscapular.Text == "") { textBoxFemaleSevenSubscapular.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenSuprailiac.Text == "") { textBoxFemaleSevenSuprailiac.BackColor = Color.Yellow; error = true; }
-            if (textBoxFemaleSevenMidaxillary.Text == "") { textBoxFemaleSevenMidaxillary.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenAge.Text, out _)) { textBoxFemaleSevenAge.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenWeight.Text, out _)) { textBoxFemaleSevenWeight.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenChest.Text, out _)) { textBoxFemaleSevenChest.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenThigh.Text, out _)) { textBoxFemaleSevenThigh.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenAbdominal.Text, out _)) { textBoxFemaleSevenAbdominal.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenTricep.Text, out _)) { textBoxFemaleSevenTricep.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenSubscapular.Text, out _)) { textBoxFemaleSevenSubscapular.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenSuprailiac.Text, out _)) { textBoxFemaleSevenSuprailiac.BackColor = Color.Yellow; error = true; }
+            if (!double.TryParse(textBoxFemaleSevenMidaxillary.Text, out _)) { textBoxFemaleSevenMidaxillary.BackColor = Color.Yellow; error = true; }
 
             if (error)
             {

@@ -203,6 +203,10 @@ namespace BodyFatCalculator.Tests
             Assert.Equal("Please choose either Pounds or Kilograms.", Click("buttonMaleTapeCalculate"));
             Get<RadioButton>("radioButtonMaleTapePounds").Checked = true;
             Assert.Equal("Please choose either Inches or Centimeters.", Click("buttonMaleTapeCalculate"));
+            Get<RadioButton>("radioButtonMaleTapeInches").Checked = true;
+            Get<TextBox>("textBoxMaleTapeNeck").Text = ".";
+            Assert.Equal("Please fill in all highlighted fields", Click("buttonMaleTapeCalculate"));
+            Assert.Equal(Color.Yellow, Get<TextBox>("textBoxMaleTapeNeck").BackColor);
             Assert.Equal("", Get<TextBox>("textBoxMaleTapeBodyFat").Text);
         }
 
