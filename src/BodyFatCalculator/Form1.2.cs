@@ -71,6 +71,7 @@ namespace BodyFatCalculator
             catch (WebException ex)
             {
                 MessageBox.Show(ex.Message, "HttpPost: Request error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
             }
             finally
             {
@@ -86,8 +87,10 @@ namespace BodyFatCalculator
                 {
                     return null;
                 }
-                StreamReader sr = new StreamReader(webResponse.GetResponseStream());
-                return sr.ReadToEnd().Trim();
+                using (StreamReader sr = new StreamReader(webResponse.GetResponseStream()))
+                {
+                    return sr.ReadToEnd().Trim();
+                }
             }
             catch (WebException ex)
             {
@@ -220,14 +223,15 @@ namespace BodyFatCalculator
             }
             else
             {
+                TextBox textBox = tabControl.TabPages.Contains(tabPageReqVar) ? textBoxActivateOut : textBoxActivate;
                 if (activationKey == "")
                 {
-                    textBoxActivate.BackColor = System.Drawing.Color.Yellow;
+                    textBox.BackColor = System.Drawing.Color.Yellow;
                     MessageBox.Show("Please enter the activation code");
                 }
                 else
                 {
-                    textBoxActivate.BackColor = System.Drawing.Color.Yellow;
+                    textBox.BackColor = System.Drawing.Color.Yellow;
                     MessageBox.Show("Invalid activation Key");
                 }
             }
@@ -263,8 +267,15 @@ namespace BodyFatCalculator
                 FileStream fs = new FileStream(Settings.filePath, FileMode.Open, FileAccess.Read);
                 GZipStream gs = new GZipStream(fs, CompressionMode.Decompress);
                 StreamReader sr1 = new StreamReader(gs);
-                XDocument doc = XDocument.Parse(sr1.ReadToEnd());
-                sr1.Close();
+                XDocument doc;
+                try
+                {
+                    doc = XDocument.Parse(sr1.ReadToEnd());
+                }
+                finally
+                {
+                    sr1.Close();
+                }
                 foreach (string strID in from c in doc.Descendants("applicationID") select c.Value)
                 {
                     applicationID = strID; // technically we can't have more than one applicationID in file.
@@ -462,9 +473,14 @@ namespace BodyFatCalculator
                 FileStream fs = new FileStream(Settings.filePath, FileMode.Create, FileAccess.Write);
                 GZipStream gs = new GZipStream(fs, CompressionMode.Compress);
                 StreamWriter sw = new StreamWriter(gs);
-                sw.Write(doc.ToString());
-
-                sw.Close();
+                try
+                {
+                    sw.Write(doc.ToString());
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
             catch
             {
