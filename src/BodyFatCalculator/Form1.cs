@@ -104,8 +104,8 @@ namespace BodyFatCalculator
         {
             if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == '\b' || e.KeyChar == '.')
             {
-                TextBox name = (TextBox)sender;
-                name.BackColor = SystemColors.Window;
+                TextBox textBox = (TextBox)sender;
+                textBox.BackColor = SystemColors.Window;
                 return;
             }
             // Reached only for keys outside the allowed set. Marking the event handled stops the
@@ -120,8 +120,8 @@ namespace BodyFatCalculator
         /// </summary>
         private void textBoxReg_KeyPress(object sender, KeyPressEventArgs e)
         {
-            TextBox name = (TextBox)sender;
-            name.BackColor = SystemColors.Window;
+            TextBox textBox = (TextBox)sender;
+            textBox.BackColor = SystemColors.Window;
             return;
         }//KeyPress2
 
